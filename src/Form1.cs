@@ -153,6 +153,11 @@ namespace BrataTec
                 // The device must reach fastboot mode before fastboot commands can reach it.
                 RebootToBootloader();
                 FlashBootloader();
+                if (Fastboot.ExitCode != 0)
+                {
+                    MessageBox.Show("Failed!" + "\n" + "\n" + "fastboot exited with code " + Fastboot.ExitCode);
+                    return;
+                }
                 MessageBox.Show("Done!"+"\n" + "\n" + "Now you should wipe your data" + "\n" + "and flash a new ROM");
             }
         }
@@ -171,6 +176,11 @@ namespace BrataTec
             {
                 RebootToBootloader();
                 FlashBootloader();
+                if (Fastboot.ExitCode != 0)
+                {
+                    MessageBox.Show("Failed!" + "\n" + "\n" + "fastboot exited with code " + Fastboot.ExitCode);
+                    return;
+                }
                 MessageBox.Show("Done!"+"\n" + "\n" + "Now you should wipe your data" + "\n" + "or flash a new KDZ");
             }
         }
@@ -236,12 +246,14 @@ namespace BrataTec
             RebootADB.StartInfo.Arguments = "reboot bootloader";
             RebootADB.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             RebootADB.Start();
+            RebootADB.Dispose();
         }
 
         public void FlashBootloader()
         {
-            // The path is made absolute because fastboot is given the file name as an argument.
-            Fastboot.StartInfo.Arguments = "flash APPSBL " + Path.GetFullPath(BootloaderFileName);
+            // The path is made absolute because fastboot is given the file name as an argument, and
+            // quoted so that a folder name with spaces stays one argument.
+            Fastboot.StartInfo.Arguments = "flash APPSBL \"" + Path.GetFullPath(BootloaderFileName) + "\"";
             Fastboot.Start();
             Fastboot.WaitForExit();
         }
@@ -260,6 +272,11 @@ namespace BrataTec
             Fastboot.StartInfo.Arguments = "-w";
             Fastboot.Start();
             Fastboot.WaitForExit();
+            if (Fastboot.ExitCode != 0)
+            {
+                MessageBox.Show("Failed!" + "\n" + "\n" + "fastboot exited with code " + Fastboot.ExitCode);
+                return;
+            }
             MessageBox.Show("Done!" + "\n" + "\n" + "All user data is wiped.");
         }
 

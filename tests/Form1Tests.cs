@@ -14,12 +14,13 @@ namespace BrataTec.Tests
 {
     /// <summary>
     /// Drives Form1 through its own controls in a working folder that holds a copy of the
-    /// device stand-in from stubs/platform-tools, so a run leaves the repo clean.
+    /// device stand-in from stubs/platform-tools, so a run leaves the repo clean. The folder's
+    /// name holds a space, as a user's folder may.
     /// </summary>
     public class Form1Tests : IDisposable
     {
         readonly string OldDirectory = Environment.CurrentDirectory;
-        readonly string WorkDirectory = Path.Combine(Path.GetTempPath(), "bratatec-" + Guid.NewGuid().ToString("N"));
+        readonly string WorkDirectory = Path.Combine(Path.GetTempPath(), "bratatec " + Guid.NewGuid().ToString("N"));
         readonly string Tools;
         Form1 Form;
 
@@ -121,6 +122,17 @@ namespace BrataTec.Tests
             List<string> messages = Click("btWipeData", DialogResult.OK);
             WaitForLog("adb reboot bootloader", "fastboot -w");
             Assert.EndsWith("All user data is wiped.", messages.Last());
+        }
+
+        [Theory]
+        [InlineData("btFlashResult")]
+        [InlineData("btRestoreLG")]
+        [InlineData("btWipeData")]
+        public void AFastbootErrorIsShownAsFailed(string button)
+        {
+            File.WriteAllText(Path.Combine(Tools, "fastboot.exe"), "#!/bin/sh\nexit 1\n");
+            List<string> messages = Click(button, DialogResult.OK);
+            Assert.Equal("Failed!\n\nfastboot exited with code 1", messages.Last());
         }
 
         [Fact]
