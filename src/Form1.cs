@@ -84,8 +84,8 @@ namespace BrataTec
             // The image is the embedded base file with only the fields below patched, so all other
             // bytes come from the resource.
             FileStream fileStream = new FileStream(BootloaderFileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Write);
-            byte[] award = BrataTec.Properties.Resources.appsboot_150;
-            fileStream.Write(award, 0, award.Length);
+            byte[] image = BrataTec.Properties.Resources.appsboot_150;
+            fileStream.Write(image, 0, image.Length);
             fileStream.Flush();
             BinaryWriter bw = new BinaryWriter(fileStream);
             bw.Seek(0x61C4, SeekOrigin.Begin);
@@ -122,8 +122,8 @@ namespace BrataTec
             BootloaderFileName = "appsboot_" + SystemValues[cb_SystemSize.SelectedIndex] + "_" + DataValues[cb_DataSize.SelectedIndex] + "_64.mbn";
             BootloaderFileName = "platform-tools/" + BootloaderFileName;
             FileStream fileStream = new FileStream(BootloaderFileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Write);
-            byte[] award = BrataTec.Properties.Resources.appsboot_150;
-            fileStream.Write(award, 0, award.Length);
+            byte[] image = BrataTec.Properties.Resources.appsboot_150;
+            fileStream.Write(image, 0, image.Length);
             fileStream.Flush();
             BinaryWriter bw = new BinaryWriter(fileStream);
             bw.Seek(0x61C4, SeekOrigin.Begin);
@@ -168,8 +168,8 @@ namespace BrataTec
             // instead of the patched one.
             BootloaderFileName = "platform-tools/appsboot.mbn";
             FileStream fileStream = new FileStream(BootloaderFileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Write);
-            byte[] award = BrataTec.Properties.Resources.appsboot_original;
-            fileStream.Write(award, 0, award.Length);
+            byte[] image = BrataTec.Properties.Resources.appsboot_original;
+            fileStream.Write(image, 0, image.Length);
             fileStream.Flush();
             fileStream.Close();
             if (MessageBox.Show("Are you sure that you want switch to default bootloader?", "", MessageBoxButtons.OKCancel) == DialogResult.OK)
